@@ -19,6 +19,8 @@ public partial class AnimSimpleCycle : MonoBehaviour
 
     [Space(10)]
     public float duration = 1;
+
+    Vector3 startScale, startRotation, startPosition;
     
 	/// <summary>
 	/// Captures the pose once per enable. Every cycle adds the curve values to this pose, so

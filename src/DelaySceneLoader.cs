@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class DelaySceneLoader : MonoBehaviour {
+
+    public string sceneName;
+
+    public string GetSceneName()
+    {
+        return sceneName;
+    }
+}

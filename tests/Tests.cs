@@ -1,0 +1,122 @@
+using System;
+using System.IO;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+// Engine state and Options' statics live for the whole run: the tests share one scene, one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public class Tests
+{
+    static readonly World world;
+
+    static Tests()
+    {
+        PlayerPrefs.path = Path.GetTempFileName();
+        world = new World("Level1");
+    }
+
+    static string Output(Action action)
+    {
+        var output = new StringWriter();
+        Console.SetOut(output);
+        action();
+        return output.ToString();
+    }
+
+    [Fact]
+    public void AnimationCyclesFromThePoseCapturedOnEnableUntilDisabled()
+    {
+        var cube = new GameObject("Cube");
+        cube.SetActive(false);
+        var cycle = cube.AddComponent<AnimSimpleCycle>();
+        cycle.curveY = new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 4));
+        cycle.duration = 2;
+        cube.transform.position = new Vector3(1, 2, 3);
+        cube.SetActive(true);
+
+        Engine.Tick(0.5f);
+        Assert.Equal(3, cube.transform.position.y, 3);
+        Engine.Tick(2);
+        Assert.Equal(2, cube.transform.position.y, 3);
+        Engine.Tick(0.5f);
+        Assert.Equal(3, cube.transform.position.y, 3);
+
+        cycle.enabled = false;
+        Engine.Tick(2);
+        Assert.Equal(3, cube.transform.position.y, 3);
+    }
+
+    [Fact]
+    public void LoadingScreenHidesTheOtherBranchesAndFollowsTheLoad()
+    {
+        var root = new GameObject("Root");
+        var menu = World.Child("Menu", root);
+        var hud = World.Child("Hud", root);
+        var health = World.Child("Health", hud);
+        var loading = World.Child("Loading", hud);
+        loading.SetActive(false);
+        var screen = loading.AddComponent<LoadSceneAsync>();
+        screen.loader = loading.AddComponent<DelaySceneLoader>();
+        screen.loader.sceneName = "Level2";
+        screen.ImageLoad = World.Child("Bar", loading).AddComponent<Image>();
+        string loaded = null;
+        SceneManager.sceneLoaded += (scene, mode) => loaded = scene.name;
+
+        var output = Output(() =>
+        {
+            loading.SetActive(true);
+            Assert.False(menu.activeSelf || health.activeSelf);
+            Assert.Equal(0.1f, screen.ImageLoad.rectTransform.localScale.x);
+            Engine.Tick(0.1f);
+            Engine.Tick(0.1f);
+            Assert.Equal(0.5f, screen.ImageLoad.rectTransform.localScale.x);
+            Engine.Tick(0.1f);
+            Engine.Tick(0.1f);
+        });
+        Assert.Equal("Level2", loaded);
+        Assert.Contains("LOADED", output);
+    }
+
+    [Fact]
+    public void GraphicsLevelIgnoresCaseAndFallsBackToLow()
+    {
+        var options = world.options;
+        foreach (var (level, quality) in new[] { ("HIGH", 2), ("medium", 0), ("high", 2) })
+        {
+            options.SetGraphicsLevel(level);
+            Assert.Equal(quality, QualitySettings.GetQualityLevel());
+            Assert.Equal(quality == 2 ? options.alpha : 1, options.graphicsLowText.color.a);
+        }
+    }
+
+    [Fact]
+    public void ChoicesAreSavedOnHideAndReadBackOnShow()
+    {
+        var second = new GameObject("Options");
+        second.AddComponent<Options>();
+        Assert.Null(second.GetComponent<Options>());
+
+        var options = world.options;
+        options.SetSoundState(false);
+        options.SetMusicState(true);
+        options.SetGraphicsLevel("high");
+        world.window.SetActive(false);
+        Assert.Equal(-1, PlayerPrefs.GetInt(GameManager.soundEnabled));
+        Assert.Equal(1, PlayerPrefs.GetInt(GameManager.musicEnabled));
+        Assert.Equal(1, PlayerPrefs.GetInt(GameManager.graphicsLevelName));
+        Assert.False(Options.IsSoundEnabled());
+        Assert.True(Options.IsMusicEnabled());
+
+        PlayerPrefs.SetInt(GameManager.soundEnabled, 1);
+        PlayerPrefs.SetInt(GameManager.musicEnabled, -1);
+        PlayerPrefs.SetInt(GameManager.graphicsLevelName, 0);
+        world.window.SetActive(true);
+        Assert.True(options.soundToggle.isOn);
+        Assert.False(options.musicToggle.isOn);
+        Assert.Equal(1, options.graphicsLowText.color.a);
+        Assert.Contains("https://example.com/", Output(() => options.OpenLink("https://example.com/")));
+    }
+}
