@@ -66,12 +66,12 @@ public class Options : MonoBehaviour {
 
     public static void UpdateSettings()
     {
-        if (musicEnabled == false)
+        if (musicEnabled == true)
             SetupSound.EnableSound(SetupSound.SoundType.Music);
         else
             SetupSound.DisableSound(SetupSound.SoundType.Music);
 
-        if (soundEnabled == false)
+        if (soundEnabled == true)
             SetupSound.EnableSound(SetupSound.SoundType.VFX);
         else
             SetupSound.DisableSound(SetupSound.SoundType.VFX);

@@ -23,8 +23,8 @@ public class SoundManager : MonoBehaviour {
 	{
 
         // The saved choices are read only once, at start. An unsaved key reads as 0 and takes the
-        // second branch.
-        if (PlayerPrefs.GetInt(GameManager.soundEnabled) < 0)
+        // first branch.
+        if (PlayerPrefs.GetInt(GameManager.soundEnabled) >= 0)
         {
             SetupSound.EnableSound(SetupSound.SoundType.VFX);
             print("Enable sound");
@@ -35,7 +35,7 @@ public class SoundManager : MonoBehaviour {
             print("Disable sound");
         }
 
-        if (PlayerPrefs.GetInt(GameManager.musicEnabled) < 0)
+        if (PlayerPrefs.GetInt(GameManager.musicEnabled) >= 0)
         {
             SetupSound.EnableSound(SetupSound.SoundType.Music);
             print("Enable music");

@@ -119,4 +119,41 @@ public class Tests
         Assert.Equal(1, options.graphicsLowText.color.a);
         Assert.Contains("https://example.com/", Output(() => options.OpenLink("https://example.com/")));
     }
+
+    [Fact]
+    public void EachChoiceMutesOnlyItsOwnSourceAndShowsOnTheWindow()
+    {
+        var o = world.options;
+        o.SetSoundState(true);
+        o.SetMusicState(true);
+        foreach (var (kind, set, source, other, button, toggle) in new[] {
+            ("sound", (Action<bool>)o.SetSoundState, world.vfx, world.music, o.soundButton, o.soundToggle),
+            ("music", o.SetMusicState, world.music, world.vfx, o.musicButton, o.musicToggle) })
+        {
+            set(false);
+            Assert.True(source.mute && !other.mute && !toggle.isOn);
+            Assert.Equal(kind + "-off", button.sprite.name);
+            set(true);
+            Assert.True(!source.mute && toggle.isOn);
+            Assert.Equal(kind + "-on", button.sprite.name);
+        }
+    }
+
+    [Fact]
+    public void SoundManagerAppliesTheSavedChoicesAtStart()
+    {
+        PlayerPrefs.SetInt(GameManager.soundEnabled, -1);
+        PlayerPrefs.SetInt(GameManager.musicEnabled, -1);
+        Assert.Contains("Disable sound\nDisable music\n", StartSoundManager());
+        Assert.True(world.vfx.mute && world.music.mute);
+        File.Delete(PlayerPrefs.path);
+        Assert.Contains("Enable sound\nEnable music\n", StartSoundManager());
+        Assert.False(world.vfx.mute || world.music.mute);
+    }
+
+    static string StartSoundManager() => Output(() =>
+    {
+        new GameObject("Audio").AddComponent<SoundManager>();
+        Engine.Tick(0.1f);
+    });
 }
