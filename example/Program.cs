@@ -19,16 +19,15 @@ while ((line = Console.ReadLine()) != null)
         case "link": options.OpenLink(argument); break;
         case "close": world.window.SetActive(false); break;
         case "open": world.window.SetActive(true); break;
-        case "load": world.loading.SetActive(true); break;
+        case "load": world.screen.gameObject.SetActive(true); break;
         case "wait":
             float.TryParse(argument, out var seconds);
             for (int i = 0; i < Math.Round(seconds * 10); i++) Engine.Tick(0.1f);
             break;
-        default: Console.WriteLine("Unknown command: " + line); break;
     }
     Console.WriteLine(
-        $"sound {options.soundButton.sprite.name} toggle {options.soundToggle.isOn} muted {world.vfx.mute}, " +
-        $"music {options.musicButton.sprite.name} toggle {options.musicToggle.isOn} muted {world.music.mute}, " +
-        $"quality {QualitySettings.GetQualityLevel()} low {options.graphicsLowText.color.a} high {options.graphicsHighText.color.a}, " +
-        $"cube {world.cube.transform.position}, bar {world.bar.rectTransform.localScale.x:F2}, window {(world.window.activeInHierarchy ? "shown" : "hidden")}");
+        $"sound {options.soundButton.sprite.name} muted {world.vfx.mute}, " +
+        $"music {options.musicButton.sprite.name} muted {world.music.mute}, " +
+        $"quality {QualitySettings.GetQualityLevel()} low {options.graphicsLowText.color.a}, " +
+        $"cube {world.cube.transform.position.y:F2}, bar {world.screen.ImageLoad.rectTransform.localScale.x:F2}, window shown {world.window.activeInHierarchy}");
 }

@@ -4,9 +4,9 @@ using UnityEngine.UI;
 // The example's scene, built as a scene load does: fields set on an inactive hierarchy, then activated.
 public class World
 {
-    public GameObject window, cube, loading;
+    public GameObject window, cube;
     public Options options;
-    public Image bar;
+    public LoadSceneAsync screen;
     public AudioSource music, vfx;
 
     public World(string sceneName)
@@ -32,12 +32,7 @@ public class World
         cycle.curveY = new AnimationCurve(new Keyframe(0, 0), new Keyframe(0.5f, 1), new Keyframe(1, 0));
         cycle.duration = 2;
 
-        loading = Child("Loading", root);
-        loading.SetActive(false);
-        var screen = loading.AddComponent<LoadSceneAsync>();
-        screen.loader = loading.AddComponent<DelaySceneLoader>();
-        screen.loader.sceneName = sceneName;
-        screen.ImageLoad = bar = Child("Bar", loading).AddComponent<Image>();
+        screen = Loading(sceneName, root);
 
         var audio = new GameObject("Audio");
         audio.SetActive(false);
@@ -49,10 +44,21 @@ public class World
         audio.SetActive(true);
     }
 
+    public static LoadSceneAsync Loading(string sceneName, GameObject parent)
+    {
+        var loading = Child("Loading", parent);
+        loading.SetActive(false);
+        var screen = loading.AddComponent<LoadSceneAsync>();
+        screen.loader = loading.AddComponent<DelaySceneLoader>();
+        screen.loader.sceneName = sceneName;
+        screen.ImageLoad = Child("Bar", loading).AddComponent<Image>();
+        return screen;
+    }
+
     public static GameObject Child(string name, GameObject parent)
     {
         var child = new GameObject(name);
-        child.transform.SetParent(parent?.transform);
+        child.transform.SetParent(parent.transform);
         return child;
     }
 

@@ -35,6 +35,14 @@ public partial class AnimSimpleCycle : MonoBehaviour
         StartCoroutine (Coroutine ());
 	}
 
+    void OnDisable ()
+    {
+        StopAllCoroutines ();
+        if (animType == AnimType.Translation) transform.position = startPosition;
+        if (animType == AnimType.Rotation) transform.localRotation = Quaternion.Euler(startRotation.x, startRotation.y, startRotation.z);
+        if (animType == AnimType.Scale) transform.localScale = startScale;
+    }
+
     IEnumerator Coroutine()
     {
         var startT = Time.time;

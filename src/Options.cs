@@ -32,10 +32,10 @@ public class Options : MonoBehaviour {
     static bool soundEnabled = true;
 
     /// <summary>
-    /// Only the first Options instance runs. Later ones destroy just this component, not their
+    /// Only one Options instance runs at a time. Later ones destroy just this component, not their
     /// GameObject.
     /// </summary>
-    static bool gotOne = false;
+    static Options gotOne;
 
     // Use this for initialization
     void Awake ()
@@ -45,7 +45,7 @@ public class Options : MonoBehaviour {
             Destroy(this);
             return;
         }
-        gotOne = true;
+        gotOne = this;
 
         // Loads and applies the saved choices at startup. OnEnable then reloads them from
         // PlayerPrefs.

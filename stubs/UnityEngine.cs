@@ -1,5 +1,4 @@
-// A stand-in for the Unity engine: only the members that the scripts and the example call. The host
-// steps frames with Engine.Tick; scenes are names only, sprites blank, PlayerPrefs a plain file.
+// A stand-in for the Unity engine: only the members that the scripts and the example call.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -102,6 +101,10 @@ public class MonoBehaviour : Component
         if (routine.MoveNext()) routines.Add(routine);
     }
 
+    public void StopAllCoroutines() => routines.Clear();
+
+    public static implicit operator bool(MonoBehaviour behaviour) => behaviour is { destroyed: false };
+
     internal void Sync()
     {
         var active = !destroyed && gameObject.activeInHierarchy;
@@ -111,7 +114,7 @@ public class MonoBehaviour : Component
             Call("Awake");
         }
         if (!active) routines.Clear();
-        var now = isEnabled && !destroyed && gameObject.activeInHierarchy;
+        var now = isEnabled && active;
         if (now == live) return;
         live = now;
         Call(now ? "OnEnable" : "OnDisable");
@@ -136,7 +139,7 @@ public class MonoBehaviour : Component
                 if (behaviour.routines.Contains(routine) && !routine.MoveNext()) behaviour.routines.Remove(routine);
     }
 
-    void Call(string method) => GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(this, null);
+    void Call(string method) => GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic)?.Invoke(this, null);
 }
 
 public static class Engine
@@ -156,8 +159,6 @@ public struct Vector3
     public float x, y, z;
 
     public Vector3(float x, float y, float z) => (this.x, this.y, this.z) = (x, y, z);
-
-    public override string ToString() => $"({x:F2}, {y:F2}, {z:F2})";
 }
 
 public struct Vector2
@@ -178,9 +179,9 @@ public struct Quaternion
 
 public struct Color
 {
-    public float r, g, b, a;
+    public float a;
 
-    public Color(float r, float g, float b, float a) => (this.r, this.g, this.b, this.a) = (r, g, b, a);
+    public Color(float r, float g, float b, float a) => this.a = a;
 }
 
 public struct Keyframe

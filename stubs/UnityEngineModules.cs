@@ -21,7 +21,7 @@ namespace UnityEngine.SceneManagement
 {
     public struct Scene { public string name; }
 
-    public enum LoadSceneMode { Single, Additive }
+    public enum LoadSceneMode { Single }
 
     public static class SceneManager
     {

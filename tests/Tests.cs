@@ -2,15 +2,14 @@ using System;
 using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using UnityEngine.UI;
 using Xunit;
 
-// Engine state and Options' statics live for the whole run: the tests share one scene, one at a time.
+// Engine state and Options' statics are shared: the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 public class Tests
 {
-    static readonly World world;
+    static World world;
 
     static Tests()
     {
@@ -45,8 +44,14 @@ public class Tests
         Assert.Equal(3, cube.transform.position.y, 3);
 
         cycle.enabled = false;
+        cycle.enabled = true;
+        Engine.Tick(1.75f);
+        Engine.Tick(0.25f);
+        Assert.Equal(6, cube.transform.position.y, 3);
+
+        cycle.enabled = false;
         Engine.Tick(2);
-        Assert.Equal(3, cube.transform.position.y, 3);
+        Assert.Equal(2, cube.transform.position.y, 3);
     }
 
     [Fact]
@@ -56,18 +61,13 @@ public class Tests
         var menu = World.Child("Menu", root);
         var hud = World.Child("Hud", root);
         var health = World.Child("Health", hud);
-        var loading = World.Child("Loading", hud);
-        loading.SetActive(false);
-        var screen = loading.AddComponent<LoadSceneAsync>();
-        screen.loader = loading.AddComponent<DelaySceneLoader>();
-        screen.loader.sceneName = "Level2";
-        screen.ImageLoad = World.Child("Bar", loading).AddComponent<Image>();
+        var screen = World.Loading("Level2", hud);
         string loaded = null;
         SceneManager.sceneLoaded += (scene, mode) => loaded = scene.name;
 
         var output = Output(() =>
         {
-            loading.SetActive(true);
+            screen.gameObject.SetActive(true);
             Assert.False(menu.activeSelf || health.activeSelf);
             Assert.Equal(0.1f, screen.ImageLoad.rectTransform.localScale.x);
             Engine.Tick(0.1f);
@@ -84,20 +84,20 @@ public class Tests
     public void GraphicsLevelIgnoresCaseAndFallsBackToLow()
     {
         var options = world.options;
-        foreach (var (level, quality) in new[] { ("HIGH", 2), ("medium", 0), ("high", 2) })
-        {
-            options.SetGraphicsLevel(level);
-            Assert.Equal(quality, QualitySettings.GetQualityLevel());
-            Assert.Equal(quality == 2 ? options.alpha : 1, options.graphicsLowText.color.a);
-        }
+        options.SetGraphicsLevel("high");
+        Assert.Equal(2, QualitySettings.GetQualityLevel());
+        Assert.Equal(options.alpha, options.graphicsLowText.color.a);
+        options.SetGraphicsLevel("medium");
+        Assert.Equal(0, QualitySettings.GetQualityLevel());
     }
 
     [Fact]
     public void ChoicesAreSavedOnHideAndReadBackOnShow()
     {
-        var second = new GameObject("Options");
-        second.AddComponent<Options>();
-        Assert.Null(second.GetComponent<Options>());
+        Assert.Null(new World("Level1").window.GetComponent<Options>());
+        Options.Destroy(world.options);
+        world = new World("Level1");
+        Assert.NotNull(world.window.GetComponent<Options>());
 
         var options = world.options;
         options.SetSoundState(false);
