@@ -1,7 +1,7 @@
 using System.Collections;
 using UnityEngine;
 
-public partial class AnimSimpleCycle : MonoBehaviour
+public class AnimSimpleCycle : MonoBehaviour
 {
 	public enum AnimType
 	{
