@@ -32,7 +32,7 @@ public class AnimSimpleCycle : MonoBehaviour
         startRotation = transform.localRotation.eulerAngles;
         startPosition = transform.position;
 
-        StartCoroutine (Coroutine ());
+        StartCoroutine (Cycle ());
 	}
 
     void OnDisable ()
@@ -43,7 +43,7 @@ public class AnimSimpleCycle : MonoBehaviour
         if (animType == AnimType.Scale) transform.localScale = startScale;
     }
 
-    IEnumerator Coroutine()
+    IEnumerator Cycle()
     {
         var startT = Time.time;
 
@@ -79,7 +79,7 @@ public class AnimSimpleCycle : MonoBehaviour
         // Each cycle starts a fresh coroutine. Once the component is disabled, no further cycle
         // starts.
         if (enabled == true) 
-			StartCoroutine (Coroutine ());
+			StartCoroutine (Cycle ());
     }
 
 }
